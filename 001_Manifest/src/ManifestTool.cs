@@ -10,7 +10,7 @@ namespace Manifest
   {
     private string fileName;
     private string md5;
-    private int fileSize;
+    private long fileSize;
 
     public string Name
     {
@@ -36,7 +36,7 @@ namespace Manifest
       }
     }
 
-    public int Size
+    public long Size
     {
       get
       {
@@ -65,8 +65,8 @@ namespace Manifest
 			Console.WriteLine ("开始计算文件MD5及文件大小");
 			// The prefix drops the last two folder levels, so each manifest name keeps the scanned
 			// folder's parent and own name, e.g. scanning C:\a\b\c gives names like "b/c/x.dat".
-			string prfix = currentDirectory.Substring (0, currentDirectory.LastIndexOf ("\\"));
-			this.CreateFileInfo (files,prfix.Substring(0,prfix.LastIndexOf("\\"))+"\\");
+			string prfix = currentDirectory.Substring (0, currentDirectory.LastIndexOf (Path.DirectorySeparatorChar));
+			this.CreateFileInfo (files,prfix.Substring(0,prfix.LastIndexOf(Path.DirectorySeparatorChar))+Path.DirectorySeparatorChar);
 			this.WriteToLocal (currentDirectory);
 		}
 
@@ -86,7 +86,7 @@ namespace Manifest
 			}
 			// Overwrites any existing manifest; the ".manifest" filter keeps it out of its own
 			// listing.
-			xmlDocument.Save (currentDir + "\\game.manifest");
+			xmlDocument.Save (Path.Combine (currentDir, "game.manifest"));
 			Console.WriteLine ("已将文件保存到 " + currentDir.Replace ("\\", "/") + "/game.manifest");
 		}
 
@@ -94,12 +94,10 @@ namespace Manifest
 		{
 			for (int i = 0; i < files.Length; i++) {
 				string text = files [i];
-				// Matching is substring anywhere in the full path, so a folder named "version" or
-				// a name containing ".config" also excludes every file beneath it.
-				if (text.IndexOf (".exe") == -1 && text.IndexOf (".pdb") == -1 && text.IndexOf (".config") == -1 && text.IndexOf (".manifest") == -1 && text.IndexOf ("version") == -1 && text.IndexOf ("gameHallVersion") == -1) {
+				string name = Path.GetFileName (text);
+				if (name.IndexOf (".exe") == -1 && name.IndexOf (".pdb") == -1 && name.IndexOf (".config") == -1 && name.IndexOf (".manifest") == -1 && name.IndexOf ("version") == -1 && name.IndexOf ("gameHallVersion") == -1) {
 					FileStream fileStream = new FileStream (text, System.IO.FileMode.Open);
-					// The cast to int overflows for files of 2 GB or more.
-					int length = (int)fileStream.Length;
+					long length = fileStream.Length;
 					MD5 mD = new MD5CryptoServiceProvider ();
 					byte[] array = mD.ComputeHash (fileStream);
 					fileStream.Close ();
@@ -109,8 +107,7 @@ namespace Manifest
 					}
 					FileData fileData = new FileData ();
 					fileData.MD5 = stringBuilder.ToString ();
-					// Replace removes every occurrence of the prefix, not just the leading one.
-					fileData.Name = text.Replace (prefix, "").Replace ("\\", "/");
+					fileData.Name = text.Substring (prefix.Length).Replace ("\\", "/");
 					fileData.Size = length;
 					// Add throws on a duplicate key, so two paths mapping to the same name abort
 					// the whole run.

@@ -1,0 +1,10 @@
+namespace Manifest
+{
+  public class Program
+  {
+		public static void Main ()
+		{
+			new Manifest ();
+		}
+  }
+}
