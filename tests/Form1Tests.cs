@@ -9,8 +9,9 @@ public class Form1Tests
 		using (var form = new Style.Form1 ()) {
 			form.Show ();
 			var button1 = (Button)form.Controls["Button1"];
+			var button2 = (Button)form.Controls["Button2"];
 			foreach (var style in new[] { FlatStyle.Flat, FlatStyle.Popup, FlatStyle.Standard, FlatStyle.System, FlatStyle.Flat }) {
-				((Button)form.Controls["Button2"]).PerformClick ();
+				button2.PerformClick ();
 				Assert.Equal (style, button1.FlatStyle);
 			}
 		}
