@@ -43,4 +43,14 @@ public class ManifestTests
 		Assert.Equal (new[] { "name=\"b/c/d/" + prefix + "/h.txt\"", "name=\"b/c/data.config/g.txt\"", "name=\"b/c/version/f.txt\"" },
 			rows.Select (r => r.Split (' ')[0]));
 	}
+
+	[Fact]
+	public void ReadsAFileThatIsHeldOpen ()
+	{
+		string dir = NewDir ("a");
+		Directory.CreateDirectory (dir);
+		File.WriteAllText (Path.Combine (dir, "x.dat"), "hi\n");
+		using (File.OpenRead (Path.Combine (dir, "x.dat")))
+			Assert.Single (Run (dir));
+	}
 }

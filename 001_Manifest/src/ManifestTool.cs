@@ -96,7 +96,7 @@ namespace Manifest
 				string text = files [i];
 				string name = Path.GetFileName (text);
 				if (name.IndexOf (".exe") == -1 && name.IndexOf (".pdb") == -1 && name.IndexOf (".config") == -1 && name.IndexOf (".manifest") == -1 && name.IndexOf ("version") == -1 && name.IndexOf ("gameHallVersion") == -1) {
-					FileStream fileStream = new FileStream (text, System.IO.FileMode.Open);
+					FileStream fileStream = new FileStream (text, System.IO.FileMode.Open, FileAccess.Read);
 					long length = fileStream.Length;
 					MD5 mD = new MD5CryptoServiceProvider ();
 					byte[] array = mD.ComputeHash (fileStream);
