@@ -48,8 +48,7 @@ public class ManifestTests
 	public void ReadsAFileThatIsHeldOpen ()
 	{
 		string dir = NewDir ("a");
-		Directory.CreateDirectory (dir);
-		File.WriteAllText (Path.Combine (dir, "x.dat"), "hi\n");
+		Run (dir, "x.dat");
 		using (File.OpenRead (Path.Combine (dir, "x.dat")))
 			Assert.Single (Run (dir));
 	}
