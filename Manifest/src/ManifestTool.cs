@@ -65,8 +65,8 @@ namespace Manifest
 			Console.WriteLine ("开始计算文件MD5及文件大小");
 			// The prefix drops the last two folder levels, so each manifest name keeps the scanned
 			// folder's parent and own name, e.g. scanning C:\a\b\c gives names like "b/c/x.dat".
-			string prfix = currentDirectory.Substring (0, currentDirectory.LastIndexOf (Path.DirectorySeparatorChar));
-			this.CreateFileInfo (files,prfix.Substring(0,prfix.LastIndexOf(Path.DirectorySeparatorChar))+Path.DirectorySeparatorChar);
+			string parentDirectory = currentDirectory.Substring (0, currentDirectory.LastIndexOf (Path.DirectorySeparatorChar));
+			this.CreateFileInfo (files,parentDirectory.Substring(0,parentDirectory.LastIndexOf(Path.DirectorySeparatorChar))+Path.DirectorySeparatorChar);
 			this.WriteToLocal (currentDirectory);
 		}
 
@@ -93,21 +93,21 @@ namespace Manifest
 		private void CreateFileInfo(string[] files,string prefix)
 		{
 			for (int i = 0; i < files.Length; i++) {
-				string text = files [i];
-				string name = Path.GetFileName (text);
+				string filePath = files [i];
+				string name = Path.GetFileName (filePath);
 				if (name.IndexOf (".exe") == -1 && name.IndexOf (".pdb") == -1 && name.IndexOf (".config") == -1 && name.IndexOf (".manifest") == -1 && name.IndexOf ("version") == -1 && name.IndexOf ("gameHallVersion") == -1) {
-					FileStream fileStream = new FileStream (text, System.IO.FileMode.Open, FileAccess.Read);
+					FileStream fileStream = new FileStream (filePath, FileMode.Open, FileAccess.Read);
 					long length = fileStream.Length;
-					MD5 mD = new MD5CryptoServiceProvider ();
-					byte[] array = mD.ComputeHash (fileStream);
+					MD5 md5 = new MD5CryptoServiceProvider ();
+					byte[] hash = md5.ComputeHash (fileStream);
 					fileStream.Close ();
 					StringBuilder stringBuilder = new StringBuilder ();
-					for (int j = 0; j < array.Length; j++) {
-						stringBuilder.Append (array [j].ToString ("x2"));
+					for (int j = 0; j < hash.Length; j++) {
+						stringBuilder.Append (hash [j].ToString ("x2"));
 					}
 					FileData fileData = new FileData ();
 					fileData.MD5 = stringBuilder.ToString ();
-					fileData.Name = text.Substring (prefix.Length).Replace ("\\", "/");
+					fileData.Name = filePath.Substring (prefix.Length).Replace ("\\", "/");
 					fileData.Size = length;
 					// Add throws on a duplicate key, so two paths mapping to the same name abort
 					// the whole run.
