@@ -87,7 +87,7 @@ namespace Style
 
 		private void Button2_Click (object sender, EventArgs e) {
 			FlatStyle myStyle = FlatStyle.Standard;
-			i = checked(i + 1);
+			i++;
 			if (i > 4) {
 				i = 1;
 			}
